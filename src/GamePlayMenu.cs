@@ -119,7 +119,7 @@ public class GamePlayMenu : MonoBehaviour
 				break;
 			case MenuState.GAME_PLAY:
 				if (Input.GetKeyDown (KeyCode.Escape)) {
-					if (GameEvents.GetGameState () == GameEvents.eGameState.PLAY) {
+					if (GameEvents.GetGameState () == GameEvents.eGameEvents.GameStart) {
 						GameEvents.TriggerEvent (GameEvents.eGameEvents.GamePause);
 					}
 				}
@@ -154,7 +154,7 @@ public class GamePlayMenu : MonoBehaviour
 			break;
 		case MenuState.GAME_PLAY:
 			// Pause option
-			if (GameEvents.GetGameState () == GameEvents.eGameState.PLAY) {
+			if (GameEvents.GetGameState () == GameEvents.eGameEvents.GameStart) {
 				if (GUI.Button (PseudoRect.SetRect (new Rect (0, 0, 109, 128)), string.Empty, "Pause_Pause")) {
 					GameEvents.TriggerEvent (GameEvents.eGameEvents.GamePause);
 				}
@@ -276,7 +276,7 @@ public class GamePlayMenu : MonoBehaviour
 
 	public void OnInterstitialOpened ()
 	{
-		if (GameEvents.GetGameState () == GameEvents.eGameState.PLAY) {
+		if (GameEvents.GetGameState () == GameEvents.eGameEvents.GameStart) {
 			GameEvents.TriggerEvent (GameEvents.eGameEvents.GamePause);
 		}
 		enableGUI = false;
@@ -286,7 +286,7 @@ public class GamePlayMenu : MonoBehaviour
 	void OnApplicationPause (bool pauseStatus)
 	{
 		if (pauseStatus) {
-			if (GameEvents.GetGameState () == GameEvents.eGameState.PLAY) {
+			if (GameEvents.GetGameState () == GameEvents.eGameEvents.GameStart) {
 				GameEvents.TriggerEvent (GameEvents.eGameEvents.GamePause);
 			}
 		}

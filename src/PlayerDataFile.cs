@@ -26,6 +26,7 @@ public static class PlayerDataFile {
         IS_KARATE_BOUGHT = 11,
         IS_NORMAL_BOUGHT = 12,
         IS_XEGG_BOUGHT = 13,
+        IS_NFL_BOUGHT = 14,
     }
 
 	/// <summary>
@@ -143,15 +144,15 @@ public static class PlayerDataFile {
 
      static public bool IsNFLBought {
         get { 
-            return (PlayerPrefs.GetInt(KeyMap[PlayerDataEnum.IS_KARATE_BOUGHT]) > 0) ? true : false; 
+            return (PlayerPrefs.GetInt(KeyMap[PlayerDataEnum.IS_NFL_BOUGHT]) > 0) ? true : false; 
         }
         set {
             PlayerSessionData.IS_NFL_BOUGHT = value;
             if(value) {
-                PlayerPrefs.SetInt(KeyMap[PlayerDataEnum.IS_KARATE_BOUGHT], 1);
+                PlayerPrefs.SetInt(KeyMap[PlayerDataEnum.IS_NFL_BOUGHT], 1);
             }
             else {
-                PlayerPrefs.SetInt(KeyMap[PlayerDataEnum.IS_KARATE_BOUGHT], 0);
+                PlayerPrefs.SetInt(KeyMap[PlayerDataEnum.IS_NFL_BOUGHT], 0);
             }
             PlayerPrefs.Save();
         }

@@ -12,6 +12,19 @@ public static class StoreManager
 	{
 		STAR = 0
 	}
+
+	/// <summary>
+	/// The characters in id order; each name is also the object name of its model and its store label.
+	/// </summary>
+	public enum Characters
+	{
+		Normal = 0,
+		Karate = 1,
+		Boxer = 2,
+		Villain = 3,
+		SHERIN__ = 4,
+		Master = 5
+	}
 	
 	/// <summary>
 	/// Character ids 0 to 5 each map to their own ownership flag; any other id counts as not owned.
