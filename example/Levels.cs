@@ -168,12 +168,12 @@ public static class Levels
 	{
 		GameObject layer = Child (null, name);
 		layer.transform.position = new Vector3 (-10, 1000, 0);
-		layer.transform.eulerAngles = new Vector3 (0, 90, 0);
 		for (int i = 0; i < sprites; i++) {
 			SpriteRenderer renderer = Child (layer, name + "_" + i).AddComponent<SpriteRenderer> ();
 			renderer.sprite = new Sprite ();
 			renderer.sprite.bounds = new Bounds (Vector3.zero, new Vector3 (20, 10, 0));
 		}
+		layer.transform.eulerAngles = new Vector3 (0, 90, 0);
 		return layer.transform;
 	}
 

@@ -40,6 +40,7 @@ public class CameraMovement : MonoBehaviour
 
 	void Reset (int times, float shakingSpeed, float shakingOffset)
 	{
+		rotationShakeNumber = times;
 		this.shakingSpeed = shakingSpeed;
 		this.shakingOffset = shakingOffset;
 		shakeIt = true;

@@ -69,11 +69,11 @@ public static class Game
 	/// <summary>From the menu, past the new characters notice, into a run.</summary>
 	public static string Play ()
 	{
-		return Do ("back", "tap 680 400");
+		return Do ("back", "tap 680 400", "wait 0.02");
 	}
 
 	/// <summary>Runs frames until the condition holds, failing after the given game seconds.</summary>
-	public static void Until (Func<bool> condition, float seconds = 30)
+	public static void Until (Func<bool> condition, float seconds = 10)
 	{
 		for (float t = 0; !condition (); t += Time.frameStep) {
 			Assert.True (t < seconds, "timed out");
@@ -95,5 +95,17 @@ public static class Game
 	{
 		Until (() => Ahead () != null && Ahead ().position.z - PlayerMovement.character.position.z <= distance);
 		return Do ("tap 400 200");
+	}
+
+	/// <summary>Plays well: taps each obstacle in the middle of the hit window, until the condition holds.</summary>
+	public static void PlayWellUntil (Func<bool> condition, float seconds = 60)
+	{
+		Until (() => {
+			Transform next = Ahead ();
+			if (next != null && !PlayerMovement.isTapped && next.position.z - PlayerMovement.character.position.z <= 20) {
+				Do ("tap 400 200");
+			}
+			return condition ();
+		}, seconds);
 	}
 }
