@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class Program
 {
-	public const string Commands = "commands: wait SECONDS | tap X Y | back | home | answer LABEL | network on|off | quit";
+	public const string Commands = "commands: wait SECONDS | tap X Y | drag X1 Y1 X2 Y2 | back | home | answer LABEL | network on|off | quit";
 
 	public static void Main ()
 	{
@@ -49,10 +49,13 @@ public static class Program
 			Host.Run (float.Parse (argument, CultureInfo.InvariantCulture));
 			break;
 		case "tap":
-			string[] point = argument.Split (' ');
-			float x = float.Parse (point [0], CultureInfo.InvariantCulture), y = float.Parse (point [1], CultureInfo.InvariantCulture);
-			Input.touches.Add (new Touch (new Vector2 (x / 800 * Screen.width, Screen.height - y / 480 * Screen.height), TouchPhase.Began));
+			Touch (argument, 0, TouchPhase.Began);
 			Host.Frame ();
+			break;
+		case "drag":
+			Touch (argument, 0, TouchPhase.Began);
+			Touch (argument, 2, TouchPhase.Moved);
+			Touch (argument, 2, TouchPhase.Ended);
 			Host.Frame ();
 			break;
 		case "back":
@@ -82,6 +85,16 @@ public static class Program
 			return "unknown command: " + command + "\n" + Commands + "\n";
 		}
 		return Shown ();
+	}
+
+	// Feeds the touch at the point that starts at the given word, in the 800x480 layout with y from
+	// the top, for one frame.
+	static void Touch (string argument, int word, TouchPhase phase)
+	{
+		string[] words = argument.Split (' ');
+		float x = float.Parse (words [word], CultureInfo.InvariantCulture), y = float.Parse (words [word + 1], CultureInfo.InvariantCulture);
+		Input.touches.Add (new Touch (new Vector2 (x / 800 * Screen.width, Screen.height - y / 480 * Screen.height), phase));
+		Host.Frame ();
 	}
 
 	static string Shown ()

@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine: the immediate-mode GUI and input. Each call records what it draws
-// with its absolute, clipped rect; a button answers a touch that began this frame inside it.
+// with its absolute, clipped rect; a button answers a touch that began this frame inside it, and a
+// scroll view keeps its position within its content.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -160,6 +162,8 @@ namespace UnityEngine
 
 		public static Vector2 BeginScrollView (Rect position, Vector2 scrollPosition, Rect viewRect, GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar)
 		{
+			scrollPosition.x = Math.Clamp (scrollPosition.x, 0, Math.Max (0, viewRect.width - position.width));
+			scrollPosition.y = Math.Clamp (scrollPosition.y, 0, Math.Max (0, viewRect.height - position.height));
 			BeginGroup (position);
 			origins [origins.Count - 1] = new Vector2 (Origin.x - scrollPosition.x - viewRect.x, Origin.y - scrollPosition.y - viewRect.y);
 			return scrollPosition;
