@@ -1,47 +1,18 @@
 /*
- * Plays the music, the AudioSources on this object's children ("Background Music"). IsMute starts
- * from PlayerDataFile.IsSFXOff; muted music plays on without being heard.
+ * The music: AudioSources on this object's children, such as "Background Music".
  */
 using UnityEngine;
 
-public class GamePlayMusic : MonoBehaviour
+public class GamePlayMusic : AudioGroup<GamePlayMusic>
 {
-	static Transform music;
-	static bool isMute;
-
-	public static bool IsMute {
-		get {
-			return isMute;
-		}
-		set {
-			isMute = value;
-			foreach (Transform track in music) {
-				track.GetComponent<AudioSource> ().mute = value;
-			}
-		}
-	}
-
-	void Awake ()
-	{
-		music = transform;
-		IsMute = PlayerDataFile.IsSFXOff;
-	}
-
 	public static void stop (string name)
 	{
-		music.Find (name).GetComponent<AudioSource> ().Stop ();
-	}
-
-	public static void StopAll ()
-	{
-		foreach (Transform track in music) {
-			track.GetComponent<AudioSource> ().Stop ();
-		}
+		Source (name).Stop ();
 	}
 
 	public static void ResumeAll ()
 	{
-		foreach (Transform track in music) {
+		foreach (Transform track in sources) {
 			track.GetComponent<AudioSource> ().Play ();
 		}
 	}

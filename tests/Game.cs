@@ -49,10 +49,10 @@ public static class Game
 		}
 	}
 
-	/// <summary>Boots the example with saved data in a new file, or in the given one.</summary>
-	public static string Start (string prefs = null)
+	/// <summary>Boots the example with saved data in a new file.</summary>
+	public static string Start ()
 	{
-		Prefs = prefs ?? Path.Combine (Path.GetTempPath (), Guid.NewGuid () + ".txt");
+		Prefs = Path.Combine (Path.GetTempPath (), Guid.NewGuid () + ".txt");
 		PlayerPrefs.path = Prefs;
 		return Program.Boot ();
 	}

@@ -112,6 +112,7 @@ public class RunTests
 			Assert.DoesNotContain ("Button_replay", card);
 			Assert.NotNull (GameObject.Find ("Door"));
 			card = Game.Do ("wait 0.3");
+			Assert.InRange (Camera.main.transform.position.z - Character.position.z, -5, 0);
 			Assert.Null (GameObject.Find ("Door"));
 			Assert.Contains ("GUIText Count_2 \"" + score + "\"", card);
 			Assert.Contains ("Button Button_replay", card);
