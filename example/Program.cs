@@ -80,7 +80,7 @@ public static class Program
 			break;
 		case "quit":
 			Host.quit = true;
-			break;
+			return string.Empty;
 		default:
 			return "unknown command: " + command + "\n" + Commands + "\n";
 		}
