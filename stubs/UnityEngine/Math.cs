@@ -24,11 +24,6 @@ namespace UnityEngine
 			t = Math.Clamp (t, 0f, 1f);
 			return new Vector2 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 		}
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3
@@ -48,8 +43,6 @@ namespace UnityEngine
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 
 		public static float Dot (Vector3 a, Vector3 b)
 		{
@@ -68,11 +61,6 @@ namespace UnityEngine
 			double r = yaw * Math.PI / 180;
 			float c = (float)Math.Round (Math.Cos (r), 6), s = (float)Math.Round (Math.Sin (r), 6);
 			return new Vector3 (x * c + z * s, y, z * c - x * s);
-		}
-
-		public override string ToString ()
-		{
-			return "(" + x.ToString ("0.##") + ", " + y.ToString ("0.##") + ", " + z.ToString ("0.##") + ")";
 		}
 	}
 
