@@ -159,7 +159,7 @@ namespace UnityEngine
 
 		public void Call (string methodName, params object[] args)
 		{
-			type.GetMethod (methodName).Invoke (instance, Unwrap (args));
+			Call<object> (methodName, args);
 		}
 
 		public T GetStatic<T> (string fieldName)
