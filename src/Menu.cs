@@ -210,9 +210,11 @@ public class Menu : MonoBehaviour
 			if (AndroidInterface.IsNetworkAvailable (true)) {
 				if (!AndroidInterface.Is_Signed_In) {
 					Social.localUser.Authenticate ((bool success) => {
-						AndroidInterface.SetLoadingBar (true);
 						AndroidInterface.Is_Signed_In = success;
-						Social.ShowAchievementsUI ();
+						if (success) {
+							AndroidInterface.SetLoadingBar (true);
+							Social.ShowAchievementsUI ();
+						}
 					});
 				} else {
 					AndroidInterface.SetLoadingBar (true);

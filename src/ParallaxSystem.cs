@@ -72,7 +72,7 @@ public class ParallaxSystem : MonoBehaviour {
             }
 
             Transform layerTransform = instantiatedLayer.transform;
-            layerTransform.position = layerTransform.position + new Vector3(0, 0, layerSprites[counter][0].sprite.bounds.size.x + Random.Range(0, maxXOffset[counter]));
+            layerTransform.position = visibleLayers[counter].transform.position + new Vector3(0, 0, layerSprites[counter][0].sprite.bounds.size.x + Random.Range(0, maxXOffset[counter]));
 
             nextLayers[counter] = instantiatedLayer;
         }

@@ -13,6 +13,11 @@ public class RunTests
 			Game.Play ();
 			Transform hill = GameObject.Find ("Hills_0").transform;
 			float hillStart = hill.position.z;
+			// Every other hill lies one sprite width (20) plus a gap under maxXOffset (2) ahead of the
+			// first; those not in use did not move with it in the first frames (0.32).
+			for (int i = 1; i < 3; i++) {
+				Assert.InRange (GameObject.Find ("Hills_" + i).transform.position.z - hillStart, 20, 22.5f);
+			}
 			Transform second = WorldGeneration.CurrentEnvironment.secondRoadStartPoint;
 			Transform star = GameObject.Find ("Star_4").transform;
 			Game.PlayWellUntil (() => PlayerSessionData.SESSION_STARS == 1 && SwitchRoad.CurrentRoad.startPoint == second);
