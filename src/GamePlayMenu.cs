@@ -38,9 +38,9 @@ public class GamePlayMenu : MonoBehaviour
 		GUIText countDown2 = null, countDown3 = null;
 		foreach (Transform tr in brokenDoor.transform) {
 			if (tr.name == "Count_2") {
-				countDown3 = tr.GetComponent<GUIText> ();
-			} else if (tr.name == "Count_3") {
 				countDown2 = tr.GetComponent<GUIText> ();
+			} else if (tr.name == "Count_3") {
+				countDown3 = tr.GetComponent<GUIText> ();
 			}
 		}
 		switch (DisplayMetricsUtil.GetResolutionType()) {
@@ -53,14 +53,14 @@ public class GamePlayMenu : MonoBehaviour
 			case DisplayMetricsUtil.ResolutionType.xhdpi:
 			Score.fontSize = 80;
 			ScoreBg.fontSize = 75;
-			countDown2.fontSize = 120;
-			countDown3.fontSize = 135;
+			countDown3.fontSize = 120;
+			countDown2.fontSize = 135;
 			break;
 			case DisplayMetricsUtil.ResolutionType.xxhdpi:
 			Score.fontSize = 104;
 			ScoreBg.fontSize = 100;
-			countDown2.fontSize = 160;
-			countDown3.fontSize = 180;
+			countDown3.fontSize = 160;
+			countDown2.fontSize = 180;
 			break;
 		}
 

@@ -26,7 +26,7 @@ public class Menu : MonoBehaviour
 	Vector2 target;
 	bool isScrolling;
 	float initialTouch;
-	float deltaTime;
+	float deltaY;
 
 	// Use this for initialization
 	void Start ()
@@ -306,16 +306,16 @@ public class Menu : MonoBehaviour
 			if (touchY > PseudoRect.SetPointAtYAxis (90) && touchY < PseudoRect.SetPointAtYAxis (615) && touchX > PseudoRect.SetPointAtXAxis (23) && touchX < PseudoRect.SetPointAtXAxis (460)) {
 					if (Input.GetTouch (0).phase == TouchPhase.Began) {
 						target.Set (scrollPosition.x, scrollPosition.y);
-						deltaTime = 0;
+						deltaY = 0;
 					initialTouch = touchY;
 					step = 30;
 				} else if (Input.GetTouch (0).phase == TouchPhase.Ended) {
-						target.Set (scrollPosition.x, target.y - deltaTime * 5f);
+						target.Set (scrollPosition.x, target.y - deltaY * 5f);
 					step /= 5f;
 					initialTouch = touchY;
 				} else if (Input.GetTouch (0).phase == TouchPhase.Moved) {
-						deltaTime = initialTouch - touchY;
-						target.Set (scrollPosition.x, target.y - deltaTime);
+						deltaY = initialTouch - touchY;
+						target.Set (scrollPosition.x, target.y - deltaY);
 					initialTouch = touchY;
 					step = 30;
 					isScrolling = true;
