@@ -54,9 +54,8 @@ public class GameEvents
 		public static void ResetEvents ()
 		{
 				s_EventsDictionary = new Dictionary<eGameEvents,EventHandler> ();
-				System.Array evArr = System.Enum.GetValues (typeof(eGameEvents));
-				foreach (object obj in evArr) {
-						s_EventsDictionary.Add ((eGameEvents)obj, null);
+				foreach (eGameEvents ev in System.Enum.GetValues (typeof(eGameEvents))) {
+						s_EventsDictionary.Add (ev, null);
 				}
 		}
 }

@@ -50,8 +50,7 @@ public class ParallaxSystem : MonoBehaviour {
             foreach(Transform layerSprite in layersParentTransform[counter].transform) {
                 layerSprites[counter][index] = layerSprite.GetComponent<SpriteRenderer>();
                 if(index > 0) {
-                    Transform transform = layerSprites[counter][index].transform;
-                    transform.position = transform.position + new Vector3(0, 0, layerSprites[counter][0].sprite.bounds.size.x + Random.Range(0, maxXOffset[counter]));
+                    layerSprite.position = layerSprite.position + new Vector3(0, 0, layerSprites[counter][0].sprite.bounds.size.x + Random.Range(0, maxXOffset[counter]));
                 }
                 index++;
             }
@@ -71,8 +70,7 @@ public class ParallaxSystem : MonoBehaviour {
                 instantiatedLayer = Instantiate(layerSprites[counter][0]) as SpriteRenderer;
             }
 
-            Transform layerTransform = instantiatedLayer.transform;
-            layerTransform.position = visibleLayers[counter].transform.position + new Vector3(0, 0, layerSprites[counter][0].sprite.bounds.size.x + Random.Range(0, maxXOffset[counter]));
+            instantiatedLayer.transform.position = visibleLayers[counter].transform.position + new Vector3(0, 0, layerSprites[counter][0].sprite.bounds.size.x + Random.Range(0, maxXOffset[counter]));
 
             nextLayers[counter] = instantiatedLayer;
         }

@@ -31,12 +31,10 @@ public class PseudoRect {
     }
 
     public static float SetPointAtXAxis(float point) {
-        float xx = point / 800f * Screen.width;
-        return xx;
+        return point / 800f * Screen.width;
     }
 
     public static float SetPointAtYAxis(float point) {
-        float yy = point / 480f * Screen.height;
-        return yy;
+        return point / 480f * Screen.height;
     }
 }
